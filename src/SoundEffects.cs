@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.Audio;
+
+public class SoundEffects : MonoBehaviour
+{
+    public AudioSource src;
+    public AudioClip sound1;
+    public AudioClip sound2;
+    public AudioClip sound3;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+        
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+       
+    }
+
+    void OnCollisionEnter(Collision collision)
+    {
+
+        // The tag must match exactly; this only sets the clip without playing it.
+        if(collision.collider.tag == "Ben Ekomistim")
+        {
+            src.clip = sound3;
+        }
+    }
+
+}
