@@ -24,10 +24,11 @@ public class SoundEffects : MonoBehaviour
     void OnCollisionEnter(Collision collision)
     {
 
-        // The tag must match exactly; this only sets the clip without playing it.
-        if(collision.collider.tag == "Ben Ekomistim")
+        // The tag must match exactly; the pickup's sound effect then plays on src.
+        if(collision.collider.tag == "Ben Ekonomistim")
         {
             src.clip = sound3;
+            src.Play();
         }
     }
 
