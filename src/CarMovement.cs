@@ -5,8 +5,8 @@ public class CarMovement : MonoBehaviour
 {
     bool gameover;
     public int score;
-    bool presesd_d_button;
-    bool presesd_a_button;
+    bool pressed_d_button;
+    bool pressed_a_button;
     Rigidbody RigidbodyComponent;
     AudioSource audioSource;
     public AudioSource src;
@@ -37,12 +37,12 @@ public class CarMovement : MonoBehaviour
        
         if (Input.GetKey("d"))
         {
-            presesd_d_button = true;
+            pressed_d_button = true;
         }
 
         if (Input.GetKey("a"))
         {
-            presesd_a_button = true;
+            pressed_a_button = true;
         }
         if (Input.GetKey("p"))
         {
@@ -69,20 +69,20 @@ public class CarMovement : MonoBehaviour
         }
 
 
-        if (presesd_d_button)
+        if (pressed_d_button)
         {
 
             // Steering pushes along z; the key is read in Update and applied here once, then
             // cleared, so a held key adds force every physics step.
             RigidbodyComponent.AddForce(0, 0, 68, ForceMode.Force);
-            presesd_d_button = false;
+            pressed_d_button = false;
         }
 
-        if (presesd_a_button)
+        if (pressed_a_button)
         {
 
             RigidbodyComponent.AddForce(0, 0, -68, ForceMode.Force);
-            presesd_a_button = false;
+            pressed_a_button = false;
 
         }
 
