@@ -17,8 +17,8 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag;
-        public Transform transform = new Transform();
-        List<Component> components = new List<Component>();
+        public Transform transform = new();
+        List<Component> components = new();
 
         public GameObject(string name) { this.name = name; SceneManager.GetActiveScene().objects.Add(this); }
 
@@ -48,7 +48,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
-        internal List<(string method, int frame)> invokes = new List<(string, int)>();
+        internal List<(string method, int frame)> invokes = new();
 
         public void Invoke(string method, float delay) => invokes.Add((method, Time.frameCount + (int)Math.Round(delay / Time.fixedDeltaTime)));
     }
@@ -115,7 +115,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static Dictionary<string, int> values = new Dictionary<string, int>();
+        static Dictionary<string, int> values = new();
 
         public static int GetInt(string key) => values.GetValueOrDefault(key);
         public static void SetInt(string key, int value) => values[key] = value;
@@ -162,14 +162,14 @@ namespace UnityEngine.SceneManagement
     {
         public int buildIndex;
         public string name => buildIndex.ToString();
-        internal List<GameObject> objects = new List<GameObject>();
+        internal List<GameObject> objects = new();
 
         public GameObject[] GetRootGameObjects() => objects.ToArray();
     }
 
     public static class SceneManager
     {
-        static Scene active = new Scene();
+        static Scene active = new();
         public static event Action<Scene> sceneLoaded;
 
         public static Scene GetActiveScene() => active;
