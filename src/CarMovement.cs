@@ -16,8 +16,8 @@ public class CarMovement : MonoBehaviour
     public AudioSource whatta;
     public AudioClip meme1;
     public AudioClip meme2;
-    bool speedbost;
-    bool sp;
+    bool speedboost;
+    bool speedboost2;
 
 
 
@@ -88,11 +88,11 @@ public class CarMovement : MonoBehaviour
 
         // Boost checks come after the base speed and overwrite it, so the later pickup wins: 55
         // beats 45 beats 35.
-        if (speedbost)
+        if (speedboost)
         {
             RigidbodyComponent.velocity = new Vector3(-45, RigidbodyComponent.velocity.y, RigidbodyComponent.velocity.z);
         }
-        if (sp)
+        if (speedboost2)
         {
             RigidbodyComponent.velocity = new Vector3(-55, RigidbodyComponent.velocity.y, RigidbodyComponent.velocity.z);
         }
@@ -128,7 +128,7 @@ public class CarMovement : MonoBehaviour
         }
         if (collision.collider.tag == "SpeedBoost")
         {
-            speedbost = true;
+            speedboost = true;
             Destroy(collision.gameObject);
             src.clip = sound2;
             src.Play();
@@ -154,7 +154,7 @@ public class CarMovement : MonoBehaviour
         if (collision.collider.tag == "SP2")
         {
             Destroy(collision.gameObject);
-            sp = true;
+            speedboost2 = true;
 
         }
         if (collision.collider.tag == "Ben Ekonomistim")
